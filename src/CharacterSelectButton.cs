@@ -62,8 +62,8 @@ public class CharacterSelectButton : MonoBehaviour
 		_coin3D.SetActive(false);
         _textPrice.gameObject.SetActive(false);
 
-        // Owned but not current shows Select; current shows Selected even if not owned (e.g. the
-        // default ragdoll); otherwise it shows Buy with the price and coin.
+        // Owned but not current shows Select; current shows Selected even if not owned; otherwise
+        // it shows Buy with the price and coin.
         if (isPurchased && GameModel.RagdollNumber.GetInt() != StoreRegistry.GetRagdollNumber(_ragdollName))
         {
             _buttonSelect.SetActive(true);

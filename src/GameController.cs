@@ -57,7 +57,7 @@ public class GameController : MonoBehaviour
 		{
 			PlayerPrefsX.SetBool(FIRST_RUN, false);
 			
-			StoreRegistry.PurchaseRagdoll("Ragdoll");
+			StoreRegistry.PurchaseRagdoll("Dude");
 		}
 	}
 

@@ -98,11 +98,11 @@ public class GameView : MonoBehaviour
 
 	public void SetForceBarPercent(float percent)
 	{
-		// Callers pass a fraction from 0 to 1, so this clamp only takes effect above 99; inside
-		// that range, 0.5 gives a width of 0.587 * 0.01 * 0.5 * 100 ≈ 0.294.
-		if(percent > 99)
+		// Callers pass a fraction from 0 to 1, clamped to it here; 0.5 gives a width of
+		// 0.587 * 0.01 * 0.5 * 100 ≈ 0.294.
+		if(percent > 1)
 		{
-			percent = 100f;
+			percent = 1f;
 		}
 		
 		if(percent < 0)
