@@ -6,6 +6,8 @@ using UnityEngine.UI;
 
 public class GameScene
 {
+	public const float FRAME = 0.02f;
+
 	public static readonly string[] RagdollNames = { "Dude", "Girl", "Spiky", "Giant", "Tall" };
 
 	public GameController Controller;
@@ -45,6 +47,15 @@ public class GameScene
 		}
 		foreach (string name in RagdollNames)
 			Engine.Prefabs["Ragdolls/" + name] = () => MakeRagdoll(name);
+	}
+
+	/// <summary>
+	/// That many seconds of frames.
+	/// </summary>
+	public static void Wait(float seconds)
+	{
+		for (int i = (int)System.Math.Round(seconds / FRAME); i > 0; i--)
+			Engine.Frame(FRAME);
 	}
 
 	static T Set<T>(T target, string field, object value)

@@ -6,8 +6,6 @@ using UnityEngine;
 
 public static class Program
 {
-	const float FRAME = 0.02f;
-
 	static GameScene _scene;
 
 	public static void Main()
@@ -16,7 +14,7 @@ public static class Program
 		Application.quitting += () => quit = true;
 		_scene = new GameScene();
 		Application.LoadLevel("Game");
-		Engine.Frame(FRAME);
+		Engine.Frame(GameScene.FRAME);
 		Print();
 		string line;
 		while (!quit && (line = Console.ReadLine()) != null)
@@ -40,8 +38,7 @@ public static class Program
 		switch (words.Length == 0 ? "" : words[0])
 		{
 			case "wait":
-				for (int i = (int)Math.Round(Number(words) / FRAME); i > 0; i--)
-					Engine.Frame(FRAME);
+				GameScene.Wait(Number(words));
 				return true;
 			case "done": _scene.Controller.OnButtonSelectDirectionDone(); break;
 			case "ok": _scene.Controller.OnOkSelectForce(); break;
@@ -66,7 +63,7 @@ public static class Program
 				Console.WriteLine("commands: wait S, done, ok, hit SPEED, coin I, star I, land, store, buy NAME, levels, level N, restart, escape, z");
 				return false;
 		}
-		Engine.Frame(FRAME, keys);
+		Engine.Frame(GameScene.FRAME, keys);
 		return true;
 	}
 

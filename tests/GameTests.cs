@@ -8,7 +8,7 @@ using Xunit;
 /// </summary>
 public class GameTests
 {
-	const float FRAME = 0.02f;
+	const float FRAME = GameScene.FRAME;
 	const float FULL_BAR = 0.5873472f;
 
 	readonly GameScene S = new GameScene();
@@ -17,13 +17,7 @@ public class GameTests
 	{
 		PlayerPrefs.DeleteAll();
 		Application.LoadLevel("Game");
-		Wait(0.04f);
-	}
-
-	static void Wait(float seconds)
-	{
-		for (int i = (int)Math.Round(seconds / FRAME); i > 0; i--)
-			Engine.Frame(FRAME);
+		GameScene.Wait(0.04f);
 	}
 
 	static string Output(Action play)
@@ -50,13 +44,13 @@ public class GameTests
 	void Restart()
 	{
 		S.Controller.OnButtonRestart();
-		Wait(0.04f);
+		GameScene.Wait(0.04f);
 	}
 
 	void Launch()
 	{
 		S.Controller.OnButtonSelectDirectionDone();
-		Wait(0.1f);
+		GameScene.Wait(0.1f);
 		S.Controller.OnOkSelectForce();
 		Engine.Frame(FRAME);
 	}
@@ -121,10 +115,10 @@ public class GameTests
 	[Fact]
 	public void OkLaunchesTheRagdollAlongTheArrowWithTheForce()
 	{
-		Wait(0.1f);
+		GameScene.Wait(0.1f);
 		float direction = S.Arrow.rotation.y;
 		S.Controller.OnButtonSelectDirectionDone();
-		Wait(0.1f);
+		GameScene.Wait(0.1f);
 		float force = S.ForceBar.localScale.x / FULL_BAR;
 		S.Controller.OnOkSelectForce();
 
@@ -159,7 +153,7 @@ public class GameTests
 		Assert.Equal(1, GameModel.Coins.GetInt());
 		Assert.True(S.Panels[4].activeSelf);
 		Assert.False(S.Panels[5].activeSelf);
-		Wait(2.1f);
+		GameScene.Wait(2.1f);
 		Assert.False(S.Panels[4].activeSelf);
 
 		Restart();
@@ -184,15 +178,15 @@ public class GameTests
 	{
 		S.Touch(S.LevelCoins[0]);
 		Launch();
-		Wait(3.5f);
+		GameScene.Wait(3.5f);
 		S.Land();
-		Wait(2f);
+		GameScene.Wait(2f);
 		S.Parts[0].velocity = new Vector3(0f, 1f, 0f);
 		Engine.Frame(FRAME);
 		S.Land();
-		Wait(2f);
+		GameScene.Wait(2f);
 		Assert.False(S.Panels[3].activeSelf);
-		Wait(1.1f);
+		GameScene.Wait(1.1f);
 		Assert.True(S.Panels[3].activeSelf);
 		Assert.Equal("1", S.CoinsTotal.text);
 	}
@@ -204,11 +198,11 @@ public class GameTests
 		{
 			Launch();
 			S.Land();
-			Wait(3.1f);
+			GameScene.Wait(3.1f);
 			Restart();
 			Launch();
 			S.Land();
-			Wait(3.1f);
+			GameScene.Wait(3.1f);
 		});
 		Assert.True(S.Panels[3].activeSelf);
 		Assert.Single(output.Split('\n'), line => line.StartsWith("Interstitial shown by"));
@@ -246,7 +240,7 @@ public class GameTests
 	public void ALevelButtonSavesAndLoadsThatLevel()
 	{
 		S.Controller.OnButtonLevel2();
-		Wait(0.04f);
+		GameScene.Wait(0.04f);
 		Assert.Equal(2, GameModel.LevelNumber.GetInt());
 		Assert.Equal("Level2", S.Level.gameObject.name);
 		Assert.Same(S.Level, GameModel.level);
