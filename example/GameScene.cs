@@ -58,10 +58,9 @@ public class GameScene
 			Engine.Frame(FRAME);
 	}
 
-	static T Set<T>(T target, string field, object value)
+	static void Set(object target, string field, object value)
 	{
 		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
-		return target;
 	}
 
 	static GameObject Inactive(string name)

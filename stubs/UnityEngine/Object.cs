@@ -128,14 +128,13 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value)
 		{
-			foreach (MonoBehaviour behaviour in Behaviours())
-				behaviour.Call(methodName, value);
+			Send(methodName, value);
 		}
 
-		internal void Send(string message)
+		internal void Send(string message, params object[] args)
 		{
 			foreach (MonoBehaviour behaviour in Behaviours())
-				behaviour.Call(message);
+				behaviour.Call(message, args);
 		}
 
 		internal List<MonoBehaviour> Behaviours()
