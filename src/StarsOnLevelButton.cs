@@ -18,8 +18,7 @@ public class StarsOnLevelButton : MonoBehaviour
 		// were.
 		for(int i = 0; i < _stars.Length; i ++)
 		{
-			bool star = PlayerPrefsX.GetBool(GAME_STAR + _levelNumber + "_" + i);
-			if(star)
+			if(PlayerPrefsX.GetBool(GAME_STAR + _levelNumber + "_" + i))
 			{
 				counter ++;
 			}

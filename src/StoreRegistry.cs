@@ -30,9 +30,7 @@ public class StoreRegistry {
 
 	public static bool IsRagdollPurchased ( string name )
 	{
-		bool isPurchased = PlayerPrefsX.GetBool(name, false);
-
-        return isPurchased;
+		return PlayerPrefsX.GetBool(name, false);
     }
 
     public static int GetRagdollNumber(string name)
